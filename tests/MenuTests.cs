@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
@@ -15,6 +16,11 @@ public class MenuTests : SceneTest
 	static bool Shown(GameObject parent, string child)
 	{
 		return parent.transform.FindChild(child).gameObject.activeSelf;
+	}
+
+	static int[] ShownAt(GameObject[] objects)
+	{
+		return Enumerable.Range(0, objects.Length).Where(i => objects[i].activeSelf).ToArray();
 	}
 
 	static string Message(MenuController menu)
@@ -169,5 +175,159 @@ public class MenuTests : SceneTest
 		Assert.Contains("open URL: https://www.facebook.com/examplestudio", Output);
 		Assert.Matches("share: .* https://play.google.com/store/apps/details\\?id=", Output);
 		Assert.Equal(4, Regex.Matches(Output, "sound: ButtonClick").Count);
+	}
+
+	[Fact]
+	public void PlayOpensTheMissionsAndBackReturnsWithTheMissionWindowsCleared()
+	{
+		MenuScene scene = Started();
+		MenuController menu = scene.menu;
+		scene.Command("onPlayBtnClick");
+		Assert.True(menu.MissionPanel.activeSelf);
+		Assert.Empty(ShownAt(menu.MainPanel));
+
+		scene.Command("OnMission1BtnClick");
+		scene.Command("BackBtnFromMissionPanel");
+		Assert.False(menu.MissionPanel.activeSelf);
+		Assert.Equal(4, ShownAt(menu.MainPanel).Length);
+		Assert.Empty(ShownAt(menu.missionWindows.Concat(menu.missionObjectives).ToArray()));
+		Assert.False(menu.startMissionBtn.activeSelf);
+	}
+
+	[Fact]
+	public void SettingsOpenWithTheLargeNativeAdAndTheCrossClosesThem()
+	{
+		MenuScene scene = Started();
+		MenuController menu = scene.menu;
+		scene.Command("onSettingsBtnClick");
+		Assert.True(menu.SettingsPanel.activeSelf);
+		Assert.Empty(ShownAt(menu.MainPanel));
+		Assert.Contains("ad: large native ad shown", Output);
+
+		scene.Command("onSettingsCrossBtnClick");
+		Assert.False(menu.SettingsPanel.activeSelf);
+		Assert.Equal(4, ShownAt(menu.MainPanel).Length);
+		Assert.Contains("ad: large native ad hidden", Output);
+	}
+
+	[Fact]
+	public void MissionButtonShowsItsWindowAndWeaponAndTheStartButtonOnlyWhenUnlocked()
+	{
+		PlayerPrefs.SetInt("Mission2ActivationStatus", 1);
+		MenuScene scene = Started();
+		MenuController menu = scene.menu;
+		scene.Command("onPlayBtnClick");
+
+		scene.Command("OnMission3BtnClick");
+		Assert.Equal(new[] { 2 }, ShownAt(menu.missionWindows));
+		Assert.Equal(new[] { 2 }, ShownAt(menu.missionObjectives));
+		Assert.Equal(new[] { 3 }, ShownAt(menu.recommendedWeapon));
+		Assert.False(menu.startMissionBtn.activeSelf);
+
+		scene.Command("OnMission2BtnClick");
+		Assert.Equal(new[] { 1 }, ShownAt(menu.missionWindows));
+		Assert.Equal(new[] { 2 }, ShownAt(menu.recommendedWeapon));
+		Assert.True(menu.startMissionBtn.activeSelf);
+
+		scene.Command("OnMission8BtnClick");
+		Assert.False(menu.startMissionBtn.activeSelf);
+		scene.Command("OnMission1BtnClick");
+		Assert.True(menu.startMissionBtn.activeSelf);
+		Assert.Equal(1, MenuController.CurrentLevel);
+	}
+
+	[Fact]
+	public void SelectShowsTheLoadingScreenAndAsksForTheNextSceneOnce()
+	{
+		PlayerPrefs.SetInt("Mission3ActivationStatus", 1);
+		MenuScene scene = Started();
+		MenuController menu = scene.menu;
+		scene.Command("onPlayBtnClick");
+		scene.Command("OnMission3BtnClick");
+		scene.Command("StartMissionBtn");
+		Assert.True(menu.StorePanel.activeSelf);
+		scene.Command("SelectMissionBtn");
+
+		Assert.False(menu.StorePanel.activeSelf);
+		Assert.True(menu.loadingscreen.activeSelf && menu.loadingText.gameObject.activeSelf && menu.loadingWindowSlider.gameObject.activeSelf);
+		Assert.Contains("load scene 4", Output);
+		Assert.Contains("ad: banner hidden", Output);
+		float progress = menu.loadingWindowSlider.value;
+		string text = menu.loadingText.text;
+		scene.Command("");
+		Assert.True(menu.loadingWindowSlider.value > progress);
+		Assert.NotEqual(text, menu.loadingText.text);
+
+		scene.Command("SelectMissionBtn");
+		scene = Started();
+		scene.Command("OnMission7BtnClick");
+		scene.Command("SelectMissionBtn");
+		Assert.Single(Regex.Matches(Output, "load scene"));
+		Assert.Equal(2, Regex.Matches(Output, "ad: interstitial shown").Count);
+	}
+
+	[Fact]
+	public void BackFromAMissionWithNextMissionOpensTheNextMissionsWindow()
+	{
+		PlayerPrefs.SetInt("Mission3ActivationStatus", 1);
+		MenuController.CurrentLevel = 2;
+		GamePlayManager.isNextMission = true;
+		MenuController menu = Started().menu;
+
+		Assert.Equal(3, MenuController.CurrentLevel);
+		Assert.True(menu.MissionPanel.activeSelf);
+		Assert.Equal(new[] { 2 }, ShownAt(menu.missionWindows));
+		Assert.True(menu.startMissionBtn.activeSelf);
+		Assert.Contains("ad: banner shown", Output);
+	}
+
+	[Fact]
+	public void EscapeDoesOneThingAFrame()
+	{
+		MenuScene scene = Started();
+		MenuController menu = scene.menu;
+		scene.Command("Escape");
+		Assert.True(menu.QuitPanel.activeSelf);
+		Assert.Equal(0, Time.timeScale);
+		Assert.False(menu.audio.isPlaying);
+		Assert.Empty(ShownAt(menu.MainPanel));
+		scene.Command("Escape");
+		Assert.False(menu.QuitPanel.activeSelf);
+		Assert.Equal(1, Time.timeScale);
+		Assert.True(menu.audio.isPlaying);
+		Assert.Equal(4, ShownAt(menu.MainPanel).Length);
+
+		scene.Command("onSettingsBtnClick");
+		scene.Command("Escape");
+		Assert.False(menu.SettingsPanel.activeSelf || menu.QuitPanel.activeSelf);
+		scene.Command("onPlayBtnClick");
+		scene.Command("Escape");
+		Assert.False(menu.MissionPanel.activeSelf || menu.QuitPanel.activeSelf);
+		Assert.Equal(4, ShownAt(menu.MainPanel).Length);
+
+		scene.Command("StartMissionBtn");
+		scene.Command("onAK47btnClick");
+		scene.Command("Escape");
+		Assert.False(menu.purchasePopUp.activeSelf);
+		Assert.True(menu.StorePanel.activeSelf);
+		scene.Command("Escape");
+		Assert.False(menu.StorePanel.activeSelf);
+		Assert.True(menu.MissionPanel.activeSelf);
+	}
+
+	[Fact]
+	public void QuitYesQuitsAndNoResumesTheMenu()
+	{
+		MenuScene scene = Started();
+		MenuController menu = scene.menu;
+		scene.Command("Escape");
+		scene.Command("onQuitYesBtnClick");
+		Assert.Contains("application quit", Output);
+
+		scene.Command("onQuitNoBtnClick");
+		Assert.False(menu.QuitPanel.activeSelf);
+		Assert.Equal(1, Time.timeScale);
+		Assert.True(menu.audio.isPlaying);
+		Assert.Equal(4, ShownAt(menu.MainPanel).Length);
 	}
 }

@@ -5,7 +5,10 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Each test starts from empty prefs and the game's static state, and reads what is printed.</summary>
+/// <summary>
+/// Each test starts from empty prefs and the game's static state, and reads what is printed; an
+/// exception that the host logged fails it.
+/// </summary>
 public abstract class SceneTest : IDisposable
 {
 	readonly StringWriter output = new StringWriter();
@@ -27,5 +30,6 @@ public abstract class SceneTest : IDisposable
 	public void Dispose()
 	{
 		Console.SetOut(console);
+		Assert.DoesNotContain("Exception: ", Output);
 	}
 }

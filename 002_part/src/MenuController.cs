@@ -233,16 +233,16 @@ public class MenuController : MonoBehaviour
 				{
 					AdsManager.Instance.hideLargeNativeAd();
 				}
-			for(int i=0; i<=MainPanel.Length;i++)
+			for(int i=0; i<MainPanel.Length;i++)
 			{
 				MainPanel[i].SetActive(true);
 			}
 		}
 		
-		if(MissionPanel.activeInHierarchy   && Input.GetKeyDown(KeyCode.Escape))
+		else if(MissionPanel.activeInHierarchy   && Input.GetKeyDown(KeyCode.Escape))
 		{
 			MissionPanel.SetActive (false);
-			for(int i=0; i<=MainPanel.Length;i++)
+			for(int i=0; i<MainPanel.Length;i++)
 			{
 				MainPanel[i].SetActive(true);
 			}
@@ -250,20 +250,20 @@ public class MenuController : MonoBehaviour
 		
 		// The store only closes on Escape when no purchase popup is open. Otherwise the popup
 		// check below closes the popup first.
-		if(StorePanel.activeInHierarchy  && Input.GetKeyDown(KeyCode.Escape) && !purchasePopUp.activeInHierarchy)
+		else if(StorePanel.activeInHierarchy  && Input.GetKeyDown(KeyCode.Escape) && !purchasePopUp.activeInHierarchy)
 		{
 			StorePanel.SetActive (false);
 			MissionPanel.SetActive(true);
 		}
 		
-		if(purchasePopUp.activeInHierarchy   && Input.GetKeyDown(KeyCode.Escape))
+		else if(purchasePopUp.activeInHierarchy   && Input.GetKeyDown(KeyCode.Escape))
 		{
 			onPurchasePopUpCrossBtnClick();
 		}
 		
 		// Escape with no other panel open brings up the quit prompt. It pauses the time scale and
 		// the music, and it hides the main buttons.
-		if(!SettingsPanel.activeInHierarchy && !QuitPanel.activeInHierarchy && !MissionPanel.activeInHierarchy && !StorePanel.activeInHierarchy && Input.GetKeyDown(KeyCode.Escape))
+		else if(!SettingsPanel.activeInHierarchy && !QuitPanel.activeInHierarchy && !MissionPanel.activeInHierarchy && !StorePanel.activeInHierarchy && Input.GetKeyDown(KeyCode.Escape))
 		{
 			Time.timeScale = 0;
 			audio.Pause();
@@ -273,15 +273,13 @@ public class MenuController : MonoBehaviour
 					AdsManager.Instance.showNativeAds("large");
 					AdsManager.Instance.QuitAD();
 				}
-			for(int i=0; i<=MainPanel.Length;i++)
+			for(int i=0; i<MainPanel.Length;i++)
 			{
 				MainPanel[i].SetActive(false);
 			}
 		}
 		
-		// Both this check and the one above run in the same frame. Because the quit panel is
-		// turned on above, this closes it again when that happens in the same frame.
-		if(!SettingsPanel.activeInHierarchy && !MissionPanel.activeInHierarchy && QuitPanel.activeInHierarchy && Input.GetKeyDown(KeyCode.Escape))
+		else if(!SettingsPanel.activeInHierarchy && !MissionPanel.activeInHierarchy && QuitPanel.activeInHierarchy && Input.GetKeyDown(KeyCode.Escape))
 		{
 			Time.timeScale = 1;
 			QuitPanel.SetActive (false);
@@ -296,7 +294,7 @@ public class MenuController : MonoBehaviour
 				{
 					AdsManager.Instance.hideLargeNativeAd();
 				}
-			for(int i=0; i<=MainPanel.Length;i++)
+			for(int i=0; i<MainPanel.Length;i++)
 			{
 				MainPanel[i].SetActive(true);
 			}
@@ -330,7 +328,7 @@ public class MenuController : MonoBehaviour
 		{
 			AdsManager.Instance.showNativeAds("large");
 		}
-		for(int i=0; i<=MainPanel.Length;i++)
+		for(int i=0; i<MainPanel.Length;i++)
 		{
 			MainPanel[i].SetActive(false);
 		}
@@ -347,7 +345,7 @@ public class MenuController : MonoBehaviour
 			{
 				AdsManager.Instance.hideLargeNativeAd();
 			}
-		for(int i=0; i<=MainPanel.Length;i++)
+		for(int i=0; i<MainPanel.Length;i++)
 		{
 			MainPanel[i].SetActive(true);
 		}
@@ -361,7 +359,7 @@ public class MenuController : MonoBehaviour
 			audio.PlayOneShot(btnClickSound,2);
 		}
 
-		for(int i=0; i<=MainPanel.Length;i++)
+		for(int i=0; i<MainPanel.Length;i++)
 		{
 			MainPanel[i].SetActive(false);
 		}
@@ -480,7 +478,7 @@ public class MenuController : MonoBehaviour
 				GetComponent<AudioSource>().Play();
 			}
 		}
-		for(int i=0; i<=MainPanel.Length;i++)
+		for(int i=0; i<MainPanel.Length;i++)
 		{
 			MainPanel[i].SetActive(true);
 		}
@@ -506,11 +504,11 @@ public class MenuController : MonoBehaviour
 			{
 				audio.PlayOneShot(btnClickSound,2);
 			}
-		for(int i=0; i<=MainPanel.Length;i++)
+		for(int i=0; i<MainPanel.Length;i++)
 		{
 			MainPanel[i].SetActive(true);
 		}
-		for(int i=0;i<=missionWindows.Length;i++)
+		for(int i=0;i<missionWindows.Length;i++)
 		{
 			missionWindows[i].SetActive(false);
 			missionObjectives[i].SetActive(false);
@@ -574,7 +572,7 @@ public class MenuController : MonoBehaviour
 		}
 		if(!GamePlayManager.isShop)
 		{
-		for(int i=0; i<=MainPanel.Length;i++)
+		for(int i=0; i<MainPanel.Length;i++)
 		{
 			MainPanel[i].SetActive(true);
 		}
@@ -625,7 +623,7 @@ public class MenuController : MonoBehaviour
 			audio.PlayOneShot(btnClickSound,2);
 		}
 		// Mission windows and objectives are zero based: mission n uses index n-1.
-		for(int i=0;i<=missionWindows.Length;i++)
+		for(int i=0;i<missionWindows.Length;i++)
 		{
 			if(i==0)
 			{
@@ -666,7 +664,7 @@ public class MenuController : MonoBehaviour
 		{
 			audio.PlayOneShot(btnClickSound,2);
 		}
-		for(int i=0;i<=missionWindows.Length;i++)
+		for(int i=0;i<missionWindows.Length;i++)
 		{
 			if(i==1)
 			{
@@ -708,7 +706,7 @@ public class MenuController : MonoBehaviour
 		{
 			audio.PlayOneShot(btnClickSound,2);
 		}
-		for(int i=0;i<=missionWindows.Length;i++)
+		for(int i=0;i<missionWindows.Length;i++)
 		{
 			if(i==2)
 			{
@@ -749,7 +747,7 @@ public class MenuController : MonoBehaviour
 		{
 			audio.PlayOneShot(btnClickSound,2);
 		}
-		for(int i=0;i<=missionWindows.Length;i++)
+		for(int i=0;i<missionWindows.Length;i++)
 		{
 			if(i==3)
 			{
@@ -790,7 +788,7 @@ public class MenuController : MonoBehaviour
 		{
 			audio.PlayOneShot(btnClickSound,2);
 		}
-		for(int i=0;i<=missionWindows.Length;i++)
+		for(int i=0;i<missionWindows.Length;i++)
 		{
 			if(i==4)
 			{
@@ -831,7 +829,7 @@ public class MenuController : MonoBehaviour
 		{
 			audio.PlayOneShot(btnClickSound,2);
 		}
-		for(int i=0;i<=missionWindows.Length;i++)
+		for(int i=0;i<missionWindows.Length;i++)
 		{
 			if(i==5)
 			{
@@ -874,7 +872,7 @@ public class MenuController : MonoBehaviour
 		{
 			audio.PlayOneShot(btnClickSound,2);
 		}
-		for(int i=0;i<=missionWindows.Length;i++)
+		for(int i=0;i<missionWindows.Length;i++)
 		{
 			if(i==6)
 			{
@@ -916,7 +914,7 @@ public class MenuController : MonoBehaviour
 		{
 			audio.PlayOneShot(btnClickSound,2);
 		}
-		for(int i=0;i<=missionWindows.Length;i++)
+		for(int i=0;i<missionWindows.Length;i++)
 		{
 			if(i==7)
 			{
