@@ -262,7 +262,8 @@ public class MenuTests : SceneTest
 		scene = Started();
 		scene.Command("OnMission7BtnClick");
 		scene.Command("SelectMissionBtn");
-		Assert.Single(Regex.Matches(Output, "load scene"));
+		Assert.Contains("load scene 8", Output);
+		Assert.Equal(2, Regex.Matches(Output, "load scene").Count);
 		Assert.Equal(2, Regex.Matches(Output, "ad: interstitial shown").Count);
 	}
 

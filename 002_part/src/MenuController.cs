@@ -534,8 +534,7 @@ public class MenuController : MonoBehaviour
 			loadingText.gameObject.SetActive(true);
 			loadingWindowSlider.gameObject.SetActive(true);
 		}
-		// Scene index is CurrentLevel + 1, for example mission 3 loads scene 4. Levels 7 and 8
-		// start no load.
+		// Scene index is CurrentLevel + 1, for example mission 3 loads scene 4.
 		if(CurrentLevel==1)
 		{
 			asyncLoadingOperation = Application.LoadLevelAsync(2);
@@ -559,6 +558,14 @@ public class MenuController : MonoBehaviour
 		else if(CurrentLevel==6)
 		{
 			asyncLoadingOperation = Application.LoadLevelAsync(7);
+		}
+		else if(CurrentLevel==7)
+		{
+			asyncLoadingOperation = Application.LoadLevelAsync(8);
+		}
+		else if(CurrentLevel==8)
+		{
+			asyncLoadingOperation = Application.LoadLevelAsync(9);
 		}
 		if(PlayerPrefs.GetInt("soundstatus") == 1)
 			{
