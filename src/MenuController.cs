@@ -126,7 +126,7 @@ public class MenuController : MonoBehaviour
 		{
 			MissionPanel.SetActive(true);
 			
-			CurrentLevel++;;
+			CurrentLevel++;
 			
 			if(CurrentLevel==2)
 			{
@@ -183,7 +183,7 @@ public class MenuController : MonoBehaviour
 	{
 		if (PlayerPrefs.HasKey("RemoveAds"))
         {
-            MainPanel[3].gameObject.GetComponent<Button>().interactable = false;
+            MainPanel[3].GetComponent<Button>().interactable = false;
         }
 		
 		///Unlocked weapons
@@ -208,7 +208,7 @@ public class MenuController : MonoBehaviour
 			weaponBtns[3].transform.FindChild("ShotGunLock").gameObject.SetActive(false);
 		}
 
-		coinsBarText.GetComponent<Text>().text = string.Empty + PlayerPrefs.GetInt("totalCoins");
+		coinsBarText.GetComponent<Text>().text = PlayerPrefs.GetInt("totalCoins").ToString();
 
 		// Once a scene load has started, the slider follows its progress and the dots step every
 		// frame. Index 4 wraps to 0: "Loading" then "Loading." up to "Loading...." and back.
