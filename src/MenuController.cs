@@ -156,7 +156,7 @@ public class MenuController : MonoBehaviour
 		
 		
 		
-		// The static flag isshopmenu stops the store from being forced open a second time in the
+		// The flag isshopmenu stops the store from being forced open a second time in the
 		// same scene.
 		if (GamePlayManager.isShop && !isshopmenu)
 		{
