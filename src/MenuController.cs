@@ -634,8 +634,8 @@ public class MenuController : MonoBehaviour
 		{
 			if(i==0)
 			{
-				missionWindows[0].SetActive(true);
-				missionObjectives[0].SetActive(true);
+				missionWindows[i].SetActive(true);
+				missionObjectives[i].SetActive(true);
 			}
 			else
 			{
@@ -675,8 +675,8 @@ public class MenuController : MonoBehaviour
 		{
 			if(i==1)
 			{
-				missionWindows[1].SetActive(true);
-				missionObjectives[1].SetActive(true);
+				missionWindows[i].SetActive(true);
+				missionObjectives[i].SetActive(true);
 			}
 			else
 			{
@@ -717,8 +717,8 @@ public class MenuController : MonoBehaviour
 		{
 			if(i==2)
 			{
-				missionWindows[2].SetActive(true);
-				missionObjectives[2].SetActive(true);
+				missionWindows[i].SetActive(true);
+				missionObjectives[i].SetActive(true);
 			}
 			else
 			{
@@ -758,8 +758,8 @@ public class MenuController : MonoBehaviour
 		{
 			if(i==3)
 			{
-				missionWindows[3].SetActive(true);
-				missionObjectives[3].SetActive(true);
+				missionWindows[i].SetActive(true);
+				missionObjectives[i].SetActive(true);
 			}
 			else
 			{
@@ -799,8 +799,8 @@ public class MenuController : MonoBehaviour
 		{
 			if(i==4)
 			{
-				missionWindows[4].SetActive(true);
-				missionObjectives[4].SetActive(true);
+				missionWindows[i].SetActive(true);
+				missionObjectives[i].SetActive(true);
 			}
 			else
 			{
@@ -840,8 +840,8 @@ public class MenuController : MonoBehaviour
 		{
 			if(i==5)
 			{
-				missionWindows[5].SetActive(true);
-				missionObjectives[5].SetActive(true);
+				missionWindows[i].SetActive(true);
+				missionObjectives[i].SetActive(true);
 			}
 			else
 			{
@@ -883,8 +883,8 @@ public class MenuController : MonoBehaviour
 		{
 			if(i==6)
 			{
-				missionWindows[6].SetActive(true);
-				missionObjectives[6].SetActive(true);
+				missionWindows[i].SetActive(true);
+				missionObjectives[i].SetActive(true);
 			}
 			else
 			{
@@ -925,8 +925,8 @@ public class MenuController : MonoBehaviour
 		{
 			if(i==7)
 			{
-				missionWindows[7].SetActive(true);
-				missionObjectives[7].SetActive(true);
+				missionWindows[i].SetActive(true);
+				missionObjectives[i].SetActive(true);
 			}
 			else
 			{
